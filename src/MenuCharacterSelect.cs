@@ -186,7 +186,7 @@ public class MenuCharacterSelect : IMenu
 
 		// The reward handler stays subscribed for the life of this object, so a login can fire it
 		// while another menu is on screen.
-		DalvaTra.ZalmeLix.Instance.OnLoggedIn += FacebookLogin;
+		AVSharedScripts.AVFacebook.Instance.OnLoggedIn += FacebookLogin;
 	}
 
 	/// <summary>
@@ -879,11 +879,11 @@ public class MenuCharacterSelect : IMenu
 	
 	void FacebookButtonPress()
 	{
-		bool IsSignedInToFacebook = DalvaTra.ZalmeLix.Instance.IsLoggedIn();
+		bool IsSignedInToFacebook = AVSharedScripts.AVFacebook.Instance.IsLoggedIn();
 
 		if(!IsSignedInToFacebook)
 		{
-			DalvaTra.ZalmeLix.Instance.Login();
+			AVSharedScripts.AVFacebook.Instance.Login();
 			GoogleAnalytics.Instance.LogEvent("Facebook", "Login", "Character Select Screen", 1);
 		}
 	}

@@ -117,6 +117,12 @@ public class MenuFreeGemToEarn : IMenu
         else
         {
             Timer.text = GameData.GetTimeFormatForTimer(m_CurrentTimerValue);
+
+            if (!m_IsTimerActive)
+            {
+                m_IsTimerActive = true;
+                InvokeRepeating("UpdateTimer", 1, 1);
+            }
         }
     }
 

@@ -171,6 +171,8 @@ public class csGranRun : MonoBehaviour
             GoogleAnalytics.Instance.LogEvent("Notifications","local",s,0);
         AVSharedScripts.AVFacebook a = AVSharedScripts.AVFacebook.Instance;
         GameData.GemsToSpend = PlayerData.Gems;
+        GameData.CoinsToSpend = PlayerData.Coins;
+        GameData.HelmetQuantity = PlayerData.Helmet;
         AVTileLoader.Load("ServerData_tiles");
         AVSegmentLoader.Load("ServerData_segments");
 

@@ -1,0 +1,438 @@
+// Stand-in for the Unity engine's services: time, input, logging, screen, application, camera,
+// physics queries, resources, player prefs, audio, animation, yield instructions and the Android
+// Java bridge. The device itself is not here: Java calls are logged.
+using System;
+using System.Collections.Generic;
+using System.Globalization;
+using System.IO;
+using System.Linq;
+
+namespace UnityEngine
+{
+	public static class Time
+	{
+		public static float deltaTime { get; private set; }
+		public static float time { get; private set; }
+		public static int frameCount { get; private set; }
+		public static float realtimeSinceStartup { get; private set; }
+
+		internal static void Advance(float dt)
+		{
+			deltaTime = dt;
+			time += dt;
+			realtimeSinceStartup += dt;
+			frameCount++;
+		}
+
+		internal static void Reset()
+		{
+			deltaTime = 0;
+			time = 0;
+			realtimeSinceStartup = 0;
+			frameCount = 0;
+		}
+	}
+
+	public enum KeyCode
+	{
+		None, A, B, C, D, E, F, G, H, I, J, K, L, M, N, O, P, Q, R, S, T, U, V, W, X, Y, Z,
+		Comma, Period, Space, Return, Escape, LeftShift, RightShift
+	}
+
+	public static class Input
+	{
+		static readonly HashSet<KeyCode> s_Held = new HashSet<KeyCode>();
+
+		/// <summary>
+		/// Host side: holds the keys down for the next frame only.
+		/// </summary>
+		public static void HoldForOneFrame(params KeyCode[] keys)
+		{
+			foreach (KeyCode k in keys)
+				s_Held.Add(k);
+		}
+
+		public static bool GetKey(KeyCode key)
+		{
+			return s_Held.Contains(key);
+		}
+
+		/// <summary>
+		/// Keys are held one frame at a time, so a held key was always pressed this frame.
+		/// </summary>
+		public static bool GetKeyDown(KeyCode key)
+		{
+			return s_Held.Contains(key);
+		}
+
+		internal static void EndFrame()
+		{
+			s_Held.Clear();
+		}
+	}
+
+	public static class Debug
+	{
+		public static void Log(object message)
+		{
+			Console.WriteLine(message);
+		}
+
+		public static void LogError(object message)
+		{
+			Console.WriteLine("Error: " + message);
+		}
+	}
+
+	public static class Screen
+	{
+		public static int width { get; set; } = 1280;
+		public static int height { get; set; } = 720;
+	}
+
+	public static class Application
+	{
+		public static int targetFrameRate { get; set; }
+
+		/// <summary>
+		/// The level asked for last; no other scene exists here, so loading only records it.
+		/// </summary>
+		public static string loadedLevelName { get; private set; } = "";
+
+		public static void LoadLevel(string name)
+		{
+			loadedLevelName = name;
+			Debug.Log("LoadLevel: " + name);
+		}
+
+		/// <summary>
+		/// The folder PlayerPrefs is saved in: the GAME_DATA_PATH environment variable, else a
+		/// folder under the user's local application data.
+		/// </summary>
+		public static string persistentDataPath
+		{
+			get
+			{
+				string path = Environment.GetEnvironmentVariable("GAME_DATA_PATH");
+				if (string.IsNullOrEmpty(path))
+					path = Path.Combine(Environment.GetFolderPath(Environment.SpecialFolder.LocalApplicationData), "endless-runner");
+				return path;
+			}
+		}
+	}
+
+	public sealed class Camera : Behaviour
+	{
+		public static Camera main
+		{
+			get
+			{
+				foreach (GameObject go in GameObject.s_Live)
+				{
+					Camera c = go.GetComponent<Camera>();
+					if (c != null && c.IsLive())
+						return c;
+				}
+				return null;
+			}
+		}
+	}
+
+	public class BoxCollider : Component
+	{
+		public Vector3 center = Vector3.zero;
+		public Vector3 size = Vector3.one;
+
+		/// <summary>
+		/// Whether the sphere touches this box, the box taken axis-aligned at its world position.
+		/// </summary>
+		internal bool Touches(Vector3 p, float radius)
+		{
+			Vector3 c = transform.position + center;
+			Vector3 half = Vector3.Scale(size, transform.lossyScale) * 0.5f;
+			float dx = Math.Max(Math.Abs(p.x - c.x) - Math.Abs(half.x), 0);
+			float dy = Math.Max(Math.Abs(p.y - c.y) - Math.Abs(half.y), 0);
+			float dz = Math.Max(Math.Abs(p.z - c.z) - Math.Abs(half.z), 0);
+			return dx * dx + dy * dy + dz * dz <= radius * radius;
+		}
+	}
+
+	public static class Physics
+	{
+		public static bool CheckSphere(Vector3 position, float radius)
+		{
+			foreach (GameObject go in GameObject.s_Live.ToArray())
+			{
+				if (!go.activeInHierarchy)
+					continue;
+				foreach (BoxCollider box in go.GetComponents<BoxCollider>())
+					if (box.Touches(position, radius))
+						return true;
+			}
+			return false;
+		}
+	}
+
+	public class Material : Object
+	{
+	}
+
+	public static class RenderSettings
+	{
+		public static Material skybox { get; set; }
+	}
+
+	public class Texture2D : Object
+	{
+	}
+
+	public class TextAsset : Object
+	{
+		public string text { get; internal set; }
+	}
+
+	public class AudioClip : Object
+	{
+	}
+
+	public static class Resources
+	{
+		static readonly Dictionary<string, Object> s_Loaded = new Dictionary<string, Object>();
+
+		/// <summary>
+		/// A TextAsset from Resources/path.xml or .txt beside the assembly when there is one; else
+		/// the missing art: a blank placeholder object named after the path, with an Animation.
+		/// </summary>
+		public static Object Load(string path)
+		{
+			return Load<Object>(path);
+		}
+
+		public static T Load<T>(string path) where T : Object
+		{
+			if (s_Loaded.TryGetValue(typeof(T).Name + ":" + path, out Object cached) && cached)
+				return (T)cached;
+			Object asset = null;
+			foreach (string ext in new[] { ".xml", ".txt" })
+			{
+				string file = Path.Combine(AppContext.BaseDirectory, "Resources", path + ext);
+				if (File.Exists(file) && typeof(T).IsAssignableFrom(typeof(TextAsset)))
+				{
+					asset = new TextAsset { name = Path.GetFileName(path), text = File.ReadAllText(file) };
+					break;
+				}
+			}
+			if (asset == null && typeof(T).IsAssignableFrom(typeof(GameObject)))
+			{
+				GameObject go = new GameObject(Path.GetFileName(path));
+				go.m_IsAsset = true;
+				GameObject.s_Live.Remove(go);
+				go.AddComponent<Animation>();
+				asset = go;
+			}
+			else if (asset == null && typeof(T) == typeof(AudioClip))
+			{
+				asset = new AudioClip { name = Path.GetFileName(path) };
+			}
+			if (asset != null)
+				s_Loaded[typeof(T).Name + ":" + path] = asset;
+			return (T)asset;
+		}
+
+		public static void UnloadAsset(Object asset)
+		{
+			foreach (KeyValuePair<string, Object> kv in s_Loaded.ToArray())
+				if (ReferenceEquals(kv.Value, asset))
+					s_Loaded.Remove(kv.Key);
+		}
+	}
+
+	/// <summary>
+	/// Values kept in memory and written to one file under Application.persistentDataPath on
+	/// Save(); the file is read on first use.
+	/// </summary>
+	public static class PlayerPrefs
+	{
+		static Dictionary<string, string> s_Values;
+
+		static string FilePath { get { return Path.Combine(Application.persistentDataPath, "PlayerPrefs.txt"); } }
+
+		static Dictionary<string, string> Values
+		{
+			get
+			{
+				if (s_Values == null)
+					ReloadFromDisk();
+				return s_Values;
+			}
+		}
+
+		/// <summary>
+		/// Host side: drops what is in memory and reads the file again, as a new start of the
+		/// game would.
+		/// </summary>
+		public static void ReloadFromDisk()
+		{
+			s_Values = new Dictionary<string, string>();
+			if (!File.Exists(FilePath))
+				return;
+			foreach (string line in File.ReadAllLines(FilePath))
+			{
+				int tab = line.IndexOf('\t');
+				if (tab > 0)
+					s_Values[Uri.UnescapeDataString(line.Substring(0, tab))] = Uri.UnescapeDataString(line.Substring(tab + 1));
+			}
+		}
+
+		public static void Save()
+		{
+			Directory.CreateDirectory(Application.persistentDataPath);
+			File.WriteAllLines(FilePath, Values.Select(kv => Uri.EscapeDataString(kv.Key) + "\t" + Uri.EscapeDataString(kv.Value)));
+		}
+
+		public static int GetInt(string key, int defaultValue = 0)
+		{
+			return Values.TryGetValue(key, out string v) && int.TryParse(v, NumberStyles.Integer, CultureInfo.InvariantCulture, out int i) ? i : defaultValue;
+		}
+
+		public static void SetInt(string key, int value)
+		{
+			Values[key] = value.ToString(CultureInfo.InvariantCulture);
+		}
+
+		public static float GetFloat(string key, float defaultValue = 0f)
+		{
+			return Values.TryGetValue(key, out string v) && float.TryParse(v, NumberStyles.Float, CultureInfo.InvariantCulture, out float f) ? f : defaultValue;
+		}
+
+		public static void SetFloat(string key, float value)
+		{
+			Values[key] = value.ToString("R", CultureInfo.InvariantCulture);
+		}
+
+		public static string GetString(string key, string defaultValue = "")
+		{
+			return Values.TryGetValue(key, out string v) ? v : defaultValue;
+		}
+
+		public static void SetString(string key, string value)
+		{
+			Values[key] = value;
+		}
+
+		public static bool HasKey(string key)
+		{
+			return Values.ContainsKey(key);
+		}
+
+		public static void DeleteKey(string key)
+		{
+			Values.Remove(key);
+		}
+
+		public static void DeleteAll()
+		{
+			Values.Clear();
+		}
+	}
+
+	public class AudioSource : Behaviour
+	{
+		public AudioClip clip;
+		public bool loop;
+		public bool mute;
+		public float volume = 1f;
+
+		public bool isPlaying { get; private set; }
+		public bool isPaused { get; private set; }
+
+		public void Play()
+		{
+			isPlaying = clip != null;
+			isPaused = false;
+		}
+
+		public void Stop()
+		{
+			isPlaying = false;
+			isPaused = false;
+		}
+
+		public void Pause()
+		{
+			if (isPlaying)
+			{
+				isPlaying = false;
+				isPaused = true;
+			}
+		}
+
+		public void UnPause()
+		{
+			if (isPaused)
+			{
+				isPlaying = true;
+				isPaused = false;
+			}
+		}
+	}
+
+	/// <summary>
+	/// Legacy animation: Play(name) plays that clip; the placeholder clips last one second of game
+	/// time.
+	/// </summary>
+	public class Animation : Behaviour
+	{
+		public const float ClipLength = 1f;
+
+		float m_EndTime = -1f;
+
+		public string clipPlaying { get; private set; }
+
+		public bool Play(string animation)
+		{
+			clipPlaying = animation;
+			m_EndTime = Time.time + ClipLength;
+			return true;
+		}
+
+		public bool isPlaying { get { return Time.time < m_EndTime; } }
+
+		public void Stop()
+		{
+			m_EndTime = -1f;
+		}
+	}
+
+	public sealed class WaitForSeconds
+	{
+		internal readonly float m_Seconds;
+
+		public WaitForSeconds(float seconds)
+		{
+			m_Seconds = seconds;
+		}
+	}
+
+	public sealed class WaitForEndOfFrame
+	{
+	}
+
+	/// <summary>
+	/// The bridge to the device's Java classes. No device is here, so each call is logged.
+	/// </summary>
+	public class AndroidJavaClass
+	{
+		readonly string m_ClassName;
+
+		public AndroidJavaClass(string className)
+		{
+			m_ClassName = className;
+		}
+
+		public void CallStatic(string methodName, params object[] args)
+		{
+			Debug.Log("Java: " + m_ClassName + "." + methodName + "(" + string.Join(", ", args) + ")");
+		}
+	}
+}
