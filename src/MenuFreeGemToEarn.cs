@@ -55,6 +55,7 @@ public class MenuFreeGemToEarn : IMenu
 
                 // The claim time is recorded after the roll so the next countdown starts from now.
                 GameData.SetLastFreeGemReward(DateTime.Now);
+                UpdateFreeGemButton();
 
                 PlayerData.SaveAll();
 
