@@ -18,7 +18,7 @@ public class GameAudioController : MonoBehaviour
 
 	static void Play(AudioSource source, string clip, bool loop)
 	{
-		if (m_Instance == null)
+		if (source == null)
 		{
 			return;
 		}

@@ -33,6 +33,17 @@ public class NMenuManager : MonoBehaviour
 		}
 	}
 
+	/// <summary>
+	/// The device's back key (Escape in Unity) goes to the menu on top.
+	/// </summary>
+	void Update()
+	{
+		if (Input.GetKeyDown(KeyCode.Escape) && TopMenu != null)
+		{
+			TopMenu.OnBackButtonPressed();
+		}
+	}
+
 	public IMenu TopMenu
 	{
 		get { return m_Stack.Count > 0 ? m_Stack[m_Stack.Count - 1] : null; }
