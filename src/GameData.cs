@@ -91,11 +91,10 @@ public static class GameData
 
 	public static void UpdateFreeGemReward()
 	{
-		string last = PlayerPrefs.GetString("LastFreeGemReward", "");
+		DateTime claimed;
 		FreeGemRewardTimer = 0;
-		if (last != "")
+		if (DateTime.TryParse(PlayerPrefs.GetString("LastFreeGemReward", ""), CultureInfo.InvariantCulture, DateTimeStyles.RoundtripKind, out claimed))
 		{
-			DateTime claimed = DateTime.Parse(last, CultureInfo.InvariantCulture, DateTimeStyles.RoundtripKind);
 			double left = FreeGemRewardSeconds - (DateTime.Now - claimed).TotalSeconds;
 			FreeGemRewardTimer = left > 0 ? (int)left : 0;
 		}

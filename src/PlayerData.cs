@@ -1,3 +1,4 @@
+using System.Globalization;
 using UnityEngine;
 
 /// <summary>
@@ -139,7 +140,7 @@ public static class PlayerData
 	static int Check(string key, int value)
 	{
 		uint hash = 2166136261;
-		foreach (char c in key + "=" + value)
+		foreach (char c in key + "=" + value.ToString(CultureInfo.InvariantCulture))
 		{
 			hash = (hash ^ c) * 16777619;
 		}
