@@ -1,5 +1,8 @@
 using System;
 using System.Collections.Generic;
+using System.Globalization;
+using System.Linq;
+using System.Xml.Linq;
 using UnityEngine;
 
 public enum enCellType
@@ -27,16 +30,26 @@ public enum AGObstacleType
 	GRIND_SECTION_DOWN_KERB, GRIND_SECTION_HIGH_KERB, GRIND_SECTION_KERB, GRIND_SECTION_UP_KERB
 }
 
+/// <summary>
+/// What a cell holds. Positions are offsets from the cell's position (see stCell).
+/// </summary>
 public class AVTile
 {
+	/// <summary>
+	/// A Run tile with nothing on it.
+	/// </summary>
 	public static AVTile StraightEmpty { get; } = new AVTile { Type = enCellType.Run };
+
 	public enCellType Type;
-	public List<AGObstacleDefinition> Obstacles;
-	public List<Vector3> CoinLocations;
+	public AGObstacleDefinition[] Obstacles = new AGObstacleDefinition[0];
+	public Vector3[] CoinLocations = new Vector3[0];
 	public AVCoinCurve[] CoinCurves = new AVCoinCurve[0];
-	public List<AVPowerupDefinition> Powerups;
+	public AVPowerupDefinition[] Powerups = new AVPowerupDefinition[0];
 }
 
+/// <summary>
+/// A jump arc of MinCoins to MaxCoins coins (see CoinCurveGenerator).
+/// </summary>
 public class AVCoinCurve
 {
 	public Vector3 Position;
@@ -46,6 +59,10 @@ public class AVCoinCurve
 	public bool FromCenter;
 }
 
+/// <summary>
+/// An obstacle of a tile. Speed, in units a second towards the rider, is 0 for obstacles that stand
+/// still; its coins sit at offsets from the obstacle.
+/// </summary>
 public class AGObstacleDefinition
 {
 	public AGObstacleType Type;
@@ -54,6 +71,9 @@ public class AGObstacleDefinition
 	public float Speed;
 }
 
+/// <summary>
+/// A powerup slot of a tile: Chance is a percentage, unless UseGlobalChance leaves it to csGranRun.
+/// </summary>
 public class AVPowerupDefinition
 {
 	public PowerUpType Type;
@@ -62,183 +82,142 @@ public class AVPowerupDefinition
 	public Vector3 Position;
 }
 
-public class stCell
+/// <summary>
+/// A run of tiles that belongs to one sub-theme.
+/// </summary>
+public class AVSegment
 {
-	public Vector3 CellPosition;
-	public enCellType CellType;
-	public enCellTheme CellTheme;
-	public enCellDir CellDirection;
-	public enCellDir CellDirectionSecondary;
-	public bool Visited;
-	public bool CheckedForMission;
-	public bool HasInitialized;
-	public bool HasInitializedObstacles;
-	public bool HasInitializedPowerups;
-	public AVTile TileDefinition;
-	public stCell Previous;
-	public stCell NeighbourN, NeighbourS, NeighbourE, NeighbourW;
-	public List<AGObstacle> m_ObstacleList = new List<AGObstacle>();
-	public List<GameCoin> m_Coins = new List<GameCoin>();
-	public List<PowerUpObject> PowerUps = new List<PowerUpObject>();
-	public AVManagedGameObject CellModel;
-
-	public stCell(Vector3 position, enCellDir direction, enCellType type, stCell previous)
-	{
-		CellPosition = position;
-		CellDirection = direction;
-		CellType = type;
-		Previous = previous;
-	}
-
-	public stCell GetNextCell() { return null; }
-	public void OnUpdate() { }
-	public void StopSounds() { }
-	public void StopMovement() { }
-	public void Mute(bool mute) { }
-	public void Pause(bool paused) { }
-	public Transform CheckIfCollideWithAnObstacle(Vector3 pos) { return null; }
-	public void RemoveObstaclesIfNear() { }
-	public void Release() { }
+	public enCellSubTheme SubTheme;
+	public AVTile[] Tiles;
 }
 
-public class AGObstacle
-{
-	public Transform m_CachedTransform;
-	public AGObstacle(AVManagedGameObject obj, AGObstacleDefinition definition, stCell cell) { }
-}
-
-public class AVManagedGameObject : MonoBehaviour
-{
-}
-
-public static class PoolingManager
-{
-	public static AVManagedGameObject Create(GameObject prefab) { return null; }
-	public static AVManagedGameObject Create(GameObject prefab, Vector3 position, Quaternion rotation) { return null; }
-}
-
-public class PowerUpObject
-{
-	public PowerUpObject(AVManagedGameObject obj, PowerUpType type) { }
-}
-
-public class GameCoin
-{
-}
-
-public class GameCoinManager : MonoBehaviour
-{
-	public void CreateCoins(int count) { }
-	public void OnUpdate() { }
-	public GameCoin SpawnCoin(Vector3 position) { return null; }
-	public GameCoin SpawnCoin(Vector3 position, GameObject parent) { return null; }
-}
-
-public static class CoinCurveGenerator
-{
-	public static void GenerateCurve(Vector3 position, float speed, stCell cell, GameCoinManager coinManager, int minCoins, int maxCoins, AVCoinCurveJumpType jumpType, bool fromCenter, float boostMult) { }
-}
-
-public class GamePlayer : MonoBehaviour
-{
-	public PlayerState currentPlayerState;
-	public float PlayerUpdateTimeMultiplier = 1f;
-	public float boostMult = 1f;
-	public void CreatePlayer() { }
-	public void CreateCharacterModel(bool fromMenu) { }
-	public void OnUpdate() { }
-	public void MuteRocket(bool mute) { }
-}
-
-public class CameraAttachment : MonoBehaviour
-{
-}
-
-[Serializable]
-public class CutsceneCameraTransform
-{
-	public Vector3 CamPosition;
-	public Vector3 CamRotation;
-}
-
-public class DailyTaskManager : MonoBehaviour
-{
-	public static DailyTaskManager Manager { get; private set; }
-	void Awake() { Manager = this; }
-	public void SpawnLetter(stCell cell, Vector3 position) { }
-}
-
-public class BMXEnvironmentManager : MonoBehaviour
-{
-	public static BMXEnvironmentManager Instance { get; private set; }
-	void Awake() { Instance = this; }
-	public void LoadEnvironment(enCellTheme theme) { }
-	public void UnloadEnvironment(enCellTheme theme) { }
-}
-
-public static class BMXEnvironmentHelper
-{
-	public static GameObject GetStartTile(bool firstTime, stCell cell) { return null; }
-	public static GameObject GetRandomGliderTile(stCell cell) { return null; }
-	public static GameObject GetRandomStraightTile(stCell cell, bool nextIsRun) { return null; }
-	public static GameObject GetSmallBridge(stCell cell) { return null; }
-	public static GameObject GetCityBridge(stCell cell, enCellType type) { return null; }
-	public static GameObject GetRoadBridge(stCell cell, enCellType type) { return null; }
-	public static GameObject GetBrokenBridge(stCell cell, enCellType type) { return null; }
-	public static GameObject GetBrokenBridgeCenter(stCell cell, enCellType type) { return null; }
-	public static GameObject GetBrokenBridgeLeft(stCell cell, enCellType type) { return null; }
-	public static GameObject GetBrokenBridgeRight(stCell cell, enCellType type) { return null; }
-	public static GameObject GetTunnelStart(stCell cell) { return null; }
-	public static GameObject GetTunnelSection(stCell cell) { return null; }
-	public static GameObject GetParkGate(stCell cell) { return null; }
-	public static GameObject GetRandomHillTile(stCell cell) { return null; }
-	public static GameObject GetRandomMegaRampTile(stCell cell) { return null; }
-	public static GameObject GetRandomMegaRampStartTile(stCell cell) { return null; }
-	public static GameObject GetRandomHalfPipeTile(stCell cell) { return null; }
-	public static GameObject GetRandomHalfPipeEndTile(stCell cell) { return null; }
-	public static GameObject GetCityBridgeStart(stCell cell) { return null; }
-	public static GameObject GetCityBridgeEnd(stCell cell) { return null; }
-	public static GameObject GetUnderpassStart(stCell cell) { return null; }
-	public static GameObject GetCityUnderpassEnd(stCell cell) { return null; }
-	public static GameObject GetParkUnderpassEnd(stCell cell) { return null; }
-	public static GameObject GetUnderpassSection(stCell cell) { return null; }
-}
-
+/// <summary>
+/// Reads the tile definitions from an XML resource: Tile elements with a Name (the Type when left
+/// out) and a Type, holding Coin, CoinCurve, Obstacle (with its own Coin elements) and Powerup
+/// elements. Vectors are written "x,y,z".
+/// </summary>
 public static class AVTileLoader
 {
-	public static void Load(string resourceName) { }
+	/// <summary>
+	/// The tiles read last, by name.
+	/// </summary>
+	public static readonly Dictionary<string, AVTile> Tiles = new Dictionary<string, AVTile>();
+
+	public static void Load(string resourceName)
+	{
+		Tiles.Clear();
+		foreach (XElement tile in XDocument.Parse(((TextAsset)Resources.Load(resourceName)).text).Root.Elements("Tile"))
+		{
+			string type = (string)tile.Attribute("Type");
+			Tiles[(string)tile.Attribute("Name") ?? type] = new AVTile
+			{
+				Type = Enum.Parse<enCellType>(type),
+				CoinLocations = Coins(tile),
+				CoinCurves = tile.Elements("CoinCurve").Select(c => new AVCoinCurve
+				{
+					Position = Vector(c),
+					MinCoins = (int)c.Attribute("Min"),
+					MaxCoins = (int)c.Attribute("Max"),
+					FromCenter = (bool?)c.Attribute("FromCenter") ?? false
+				}).ToArray(),
+				Obstacles = tile.Elements("Obstacle").Select(o => new AGObstacleDefinition
+				{
+					Type = Enum.Parse<AGObstacleType>((string)o.Attribute("Type")),
+					Position = Vector(o),
+					CoinLocations = Coins(o),
+					Speed = (float?)o.Attribute("Speed") ?? 0f
+				}).ToArray(),
+				Powerups = tile.Elements("Powerup").Select(p => new AVPowerupDefinition
+				{
+					Type = Enum.Parse<PowerUpType>((string)p.Attribute("Type")),
+					UseGlobalChance = p.Attribute("Chance") == null,
+					Chance = (float?)p.Attribute("Chance") ?? 0f,
+					Position = Vector(p)
+				}).ToArray()
+			};
+		}
+	}
+
+	static Vector3[] Coins(XElement parent)
+	{
+		return parent.Elements("Coin").Select(Vector).ToArray();
+	}
+
+	static Vector3 Vector(XElement element)
+	{
+		float[] v = ((string)element.Attribute("At")).Split(',').Select(s => float.Parse(s, CultureInfo.InvariantCulture)).ToArray();
+		return new Vector3(v[0], v[1], v[2]);
+	}
 }
 
+/// <summary>
+/// Reads the segments from an XML resource: Segment elements with a SubTheme and their Tiles, the
+/// names of tiles read by AVTileLoader, separated by spaces. The tiles are loaded first.
+/// </summary>
 public static class AVSegmentLoader
 {
-	public static void Load(string resourceName) { }
+	public static readonly List<AVSegment> Segments = new List<AVSegment>();
+
+	public static void Load(string resourceName)
+	{
+		Segments.Clear();
+		foreach (XElement segment in XDocument.Parse(((TextAsset)Resources.Load(resourceName)).text).Root.Elements("Segment"))
+		{
+			Segments.Add(new AVSegment
+			{
+				SubTheme = Enum.Parse<enCellSubTheme>((string)segment.Attribute("SubTheme")),
+				Tiles = ((string)segment.Attribute("Tiles")).Split(' ', StringSplitOptions.RemoveEmptyEntries).Select(n => AVTileLoader.Tiles[n]).ToArray()
+			});
+		}
+	}
 }
 
+/// <summary>
+/// Chooses the segments that feed GameData.TileSpawnList.
+/// </summary>
 public static class AGSegmentManager
 {
-	public static void Update() { }
-	public static void AddSegments(int count) { }
-	public static void ResetData() { }
+	static AVSegment s_LastSegment;
+
+	public static void Update()
+	{
+		// The segments are chosen when AddSegments is called; nothing needs doing each frame.
+	}
+
+	/// <summary>
+	/// Appends the tiles of count random segments of the current sub-theme (Default uses City's). A
+	/// segment is not chosen twice in a row while its sub-theme has another one.
+	/// </summary>
+	public static void AddSegments(int count)
+	{
+		enCellSubTheme subTheme = GameData.CurrentSubTheme == enCellSubTheme.Default ? enCellSubTheme.City : GameData.CurrentSubTheme;
+		List<AVSegment> choices = AVSegmentLoader.Segments.FindAll(s => s.SubTheme == subTheme);
+		for (int i = 0; i < count && choices.Count > 0; i++)
+		{
+			List<AVSegment> fresh = choices.FindAll(s => s != s_LastSegment);
+			List<AVSegment> from = fresh.Count > 0 ? fresh : choices;
+			s_LastSegment = from[UnityEngine.Random.Range(0, from.Count)];
+			GameData.TileSpawnList.AddRange(s_LastSegment.Tiles);
+		}
+	}
+
+	/// <summary>
+	/// Forgets the last segment chosen, so a new run may start with any.
+	/// </summary>
+	public static void ResetData()
+	{
+		s_LastSegment = null;
+	}
 }
 
 public static class AGTrashDumperManager
 {
-	public static void OnUpdate() { }
-	public static void Release() { }
-}
+	// No tile of this game places a trash dumper, so there is none to update or release.
+	public static void OnUpdate()
+	{
+	}
 
-public static class DrawingSettings
-{
-	public static void DetectDimensions() { }
-}
-
-public static class REUtility
-{
-	public static bool ShiftHeld() { return Input.GetKey(KeyCode.LeftShift) || Input.GetKey(KeyCode.RightShift); }
-}
-
-public static class REMain
-{
-	public static bool IsInTestingMode { get; set; }
-	public static float TestingSpeed { get; set; } = 0.4f;
+	public static void Release()
+	{
+	}
 }
