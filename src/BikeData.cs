@@ -29,14 +29,9 @@ public class BikeData : UnlockableData
 		get { return "Bike"; }
 	}
 
-	public override bool IsEquipped
+	protected override int Selected
 	{
-		get { return PlayerData.BikeSelected == m_ID; }
-	}
-
-	public void UnlockAndSelect()
-	{
-		Unlock();
-		PlayerData.BikeSelected = m_ID;
+		get { return PlayerData.BikeSelected; }
+		set { PlayerData.BikeSelected = value; }
 	}
 }

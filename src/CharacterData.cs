@@ -21,7 +21,16 @@ public abstract class UnlockableData
 	public int PosOnBar { get; private set; }
 
 	protected abstract string Kind { get; }
-	public abstract bool IsEquipped { get; }
+
+	/// <summary>
+	/// The id the player has equipped, saved in PlayerData.
+	/// </summary>
+	protected abstract int Selected { get; set; }
+
+	public bool IsEquipped
+	{
+		get { return Selected == m_ID; }
+	}
 
 	public bool IsUnlocked
 	{
@@ -31,6 +40,12 @@ public abstract class UnlockableData
 	public void Unlock()
 	{
 		PlayerPrefs.SetInt(Kind + "Unlocked" + m_ID, 1);
+	}
+
+	public void UnlockAndSelect()
+	{
+		Unlock();
+		Selected = m_ID;
 	}
 }
 
@@ -65,14 +80,9 @@ public class CharacterData : UnlockableData
 		get { return "Character"; }
 	}
 
-	public override bool IsEquipped
+	protected override int Selected
 	{
-		get { return PlayerData.CharacterSelected == m_ID; }
-	}
-
-	public void UnlockAndSelect()
-	{
-		Unlock();
-		PlayerData.CharacterSelected = m_ID;
+		get { return PlayerData.CharacterSelected; }
+		set { PlayerData.CharacterSelected = value; }
 	}
 }

@@ -1,3 +1,4 @@
+using System;
 using UnityEngine;
 
 /// <summary>
@@ -16,12 +17,13 @@ public class GameAudioController : MonoBehaviour
 		m_Instance = this;
 	}
 
-	static void Play(AudioSource source, string clip, bool loop)
+	static void Play(Func<GameAudioController, AudioSource> channel, string clip, bool loop)
 	{
-		if (source == null)
+		if (m_Instance == null)
 		{
 			return;
 		}
+		AudioSource source = channel(m_Instance);
 		source.clip = Resources.Load<AudioClip>("Audio/" + clip);
 		source.loop = loop;
 		source.Play();
@@ -29,31 +31,31 @@ public class GameAudioController : MonoBehaviour
 
 	public static void PlayMenuForward()
 	{
-		Play(m_Instance ? m_Instance.Effects : null, "MenuForward", false);
+		Play(c => c.Effects, "MenuForward", false);
 	}
 
 	public static void PlayMenuBack()
 	{
-		Play(m_Instance ? m_Instance.Effects : null, "MenuBack", false);
+		Play(c => c.Effects, "MenuBack", false);
 	}
 
 	public static void PlayLuckyGemWin()
 	{
-		Play(m_Instance ? m_Instance.Effects : null, "LuckyGemWin", false);
+		Play(c => c.Effects, "LuckyGemWin", false);
 	}
 
 	public static void PlayUIUnlock()
 	{
-		Play(m_Instance ? m_Instance.Effects : null, "UIUnlock", false);
+		Play(c => c.Effects, "UIUnlock", false);
 	}
 
 	public static void PlayAmbientStreet()
 	{
-		Play(m_Instance ? m_Instance.Ambient : null, "AmbientStreet", true);
+		Play(c => c.Ambient, "AmbientStreet", true);
 	}
 
 	public static void PlayMainMusic()
 	{
-		Play(m_Instance ? m_Instance.Music : null, "MainMusic", true);
+		Play(c => c.Music, "MainMusic", true);
 	}
 }

@@ -328,8 +328,7 @@ public class AGObstacle
 	}
 
 	/// <summary>
-	/// Whether an active box collider of the obstacle holds the point, the box taken axis-aligned
-	/// at its position as the engine's physics takes it.
+	/// Whether an active box collider of the obstacle holds the point.
 	/// </summary>
 	public bool Holds(Vector3 point)
 	{
@@ -339,9 +338,7 @@ public class AGObstacle
 		}
 		foreach (BoxCollider box in m_Object.GetComponentsInChildren<BoxCollider>())
 		{
-			Vector3 d = point - (box.transform.position + box.center);
-			Vector3 half = Vector3.Scale(box.size, box.transform.lossyScale) * 0.5f;
-			if (box.gameObject.activeInHierarchy && Mathf.Abs(d.x) <= Mathf.Abs(half.x) && Mathf.Abs(d.y) <= Mathf.Abs(half.y) && Mathf.Abs(d.z) <= Mathf.Abs(half.z))
+			if (box.gameObject.activeInHierarchy && box.bounds.Contains(point))
 			{
 				return true;
 			}

@@ -138,22 +138,42 @@ namespace UnityEngine
 		}
 	}
 
+	public struct Bounds
+	{
+		public Vector3 center;
+		public Vector3 extents;
+
+		public Bounds(Vector3 center, Vector3 size)
+		{
+			this.center = center;
+			extents = new Vector3(Math.Abs(size.x), Math.Abs(size.y), Math.Abs(size.z)) * 0.5f;
+		}
+
+		public bool Contains(Vector3 point)
+		{
+			return SqrDistance(point) == 0f;
+		}
+
+		public float SqrDistance(Vector3 point)
+		{
+			float dx = Math.Max(Math.Abs(point.x - center.x) - extents.x, 0);
+			float dy = Math.Max(Math.Abs(point.y - center.y) - extents.y, 0);
+			float dz = Math.Max(Math.Abs(point.z - center.z) - extents.z, 0);
+			return dx * dx + dy * dy + dz * dz;
+		}
+	}
+
 	public class BoxCollider : Component
 	{
 		public Vector3 center = Vector3.zero;
 		public Vector3 size = Vector3.one;
 
 		/// <summary>
-		/// Whether the sphere touches this box, the box taken axis-aligned at its world position.
+		/// The box in world space, taken axis-aligned at the object's position.
 		/// </summary>
-		internal bool Touches(Vector3 p, float radius)
+		public Bounds bounds
 		{
-			Vector3 c = transform.position + center;
-			Vector3 half = Vector3.Scale(size, transform.lossyScale) * 0.5f;
-			float dx = Math.Max(Math.Abs(p.x - c.x) - Math.Abs(half.x), 0);
-			float dy = Math.Max(Math.Abs(p.y - c.y) - Math.Abs(half.y), 0);
-			float dz = Math.Max(Math.Abs(p.z - c.z) - Math.Abs(half.z), 0);
-			return dx * dx + dy * dy + dz * dz <= radius * radius;
+			get { return new Bounds(transform.position + center, Vector3.Scale(size, transform.lossyScale)); }
 		}
 	}
 
@@ -166,7 +186,7 @@ namespace UnityEngine
 				if (!go.activeInHierarchy)
 					continue;
 				foreach (BoxCollider box in go.GetComponents<BoxCollider>())
-					if (box.Touches(position, radius))
+					if (box.bounds.SqrDistance(position) <= radius * radius)
 						return true;
 			}
 			return false;
