@@ -15,23 +15,12 @@ public class BikeData : UnlockableData
 		new BikeData(7, "Roboy's BMX", 50000, 7),
 	};
 
-	BikeData(int id, string name, int price, int posOnBar) : base(id, name, price, posOnBar)
+	BikeData(int id, string name, int price, int posOnBar) : base("Bike", id, name, price, posOnBar)
 	{
 	}
 
 	public static BikeData GetDataForID(int id)
 	{
 		return m_Bikes[id];
-	}
-
-	protected override string Kind
-	{
-		get { return "Bike"; }
-	}
-
-	protected override int Selected
-	{
-		get { return PlayerData.BikeSelected; }
-		set { PlayerData.BikeSelected = value; }
 	}
 }

@@ -6,10 +6,12 @@ using UnityEngine;
 /// </summary>
 public abstract class UnlockableData
 {
-	protected readonly int m_ID;
+	readonly string m_Kind;
+	readonly int m_ID;
 
-	protected UnlockableData(int id, string name, int price, int posOnBar)
+	protected UnlockableData(string kind, int id, string name, int price, int posOnBar)
 	{
+		m_Kind = kind;
 		m_ID = id;
 		Name = name;
 		Price = price;
@@ -20,32 +22,29 @@ public abstract class UnlockableData
 	public int Price { get; private set; }
 	public int PosOnBar { get; private set; }
 
-	protected abstract string Kind { get; }
-
 	/// <summary>
-	/// The id the player has equipped, saved in PlayerData.
+	/// Whether this is the id the player has equipped: PlayerData.CharacterSelected or BikeSelected,
+	/// saved under the kind's key.
 	/// </summary>
-	protected abstract int Selected { get; set; }
-
 	public bool IsEquipped
 	{
-		get { return Selected == m_ID; }
+		get { return PlayerPrefs.GetInt(m_Kind + "Selected", 0) == m_ID; }
 	}
 
 	public bool IsUnlocked
 	{
-		get { return m_ID == 0 || PlayerPrefs.GetInt(Kind + "Unlocked" + m_ID, 0) == 1; }
+		get { return m_ID == 0 || PlayerPrefs.GetInt(m_Kind + "Unlocked" + m_ID, 0) == 1; }
 	}
 
 	public void Unlock()
 	{
-		PlayerPrefs.SetInt(Kind + "Unlocked" + m_ID, 1);
+		PlayerPrefs.SetInt(m_Kind + "Unlocked" + m_ID, 1);
 	}
 
 	public void UnlockAndSelect()
 	{
 		Unlock();
-		Selected = m_ID;
+		PlayerPrefs.SetInt(m_Kind + "Selected", m_ID);
 	}
 }
 
@@ -66,23 +65,12 @@ public class CharacterData : UnlockableData
 		new CharacterData(7, "Roboy", 50000, 7),
 	};
 
-	CharacterData(int id, string name, int price, int posOnBar) : base(id, name, price, posOnBar)
+	CharacterData(int id, string name, int price, int posOnBar) : base("Character", id, name, price, posOnBar)
 	{
 	}
 
 	public static CharacterData GetDataForID(int id)
 	{
 		return m_Characters[id];
-	}
-
-	protected override string Kind
-	{
-		get { return "Character"; }
-	}
-
-	protected override int Selected
-	{
-		get { return PlayerData.CharacterSelected; }
-		set { PlayerData.CharacterSelected = value; }
 	}
 }

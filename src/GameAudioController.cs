@@ -19,10 +19,6 @@ public class GameAudioController : MonoBehaviour
 
 	static void Play(Func<GameAudioController, AudioSource> channel, string clip, bool loop)
 	{
-		if (m_Instance == null)
-		{
-			return;
-		}
 		AudioSource source = channel(m_Instance);
 		source.clip = Resources.Load<AudioClip>("Audio/" + clip);
 		source.loop = loop;

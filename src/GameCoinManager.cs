@@ -67,10 +67,6 @@ public class GameCoinManager : MonoBehaviour
 	public void OnUpdate()
 	{
 		stCell cell = GameData.PlayerCurrentCell;
-		if (cell == null)
-		{
-			return;
-		}
 		Vector3 rider = cell.PointAt(GameData.PlayerTimer);
 		for (int i = m_Placed.Count - 1; i >= 0; i--)
 		{

@@ -74,7 +74,7 @@ public static class GameData
 	public static float PlayerTimer { get; set; }
 
 	/// <summary>
-	/// Cells a second; the testing speed keeps it within 0.4 to 0.8.
+	/// Cells a second.
 	/// </summary>
 	public static float PlayerRunSpeed { get; set; } = 0.4f;
 
@@ -105,7 +105,6 @@ public static class GameData
 	/// </summary>
 	public static string GetTimeFormatForTimer(int seconds)
 	{
-		seconds = Math.Max(seconds, 0);
 		return string.Format("{0:00}:{1:00}:{2:00}", seconds / 3600, seconds / 60 % 60, seconds % 60);
 	}
 }

@@ -41,10 +41,6 @@ public class GamePlayer : MonoBehaviour
 	public void OnUpdate()
 	{
 		stCell cell = GameData.PlayerCurrentCell;
-		if (cell == null)
-		{
-			return;
-		}
 		GameData.PlayerTimer += GameData.PlayerRunSpeed * PlayerUpdateTimeMultiplier * boostMult * Time.deltaTime;
 		while (GameData.PlayerTimer >= 1f)
 		{
@@ -68,33 +64,24 @@ public class GamePlayer : MonoBehaviour
 	}
 
 	/// <summary>
-	/// Builds the selected rider and bike, in their costumes, on the rider. From the menu the rider
-	/// stands idle; otherwise it rides.
+	/// Builds the selected rider and bike, in their costumes, on the rider.
 	/// </summary>
 	public void CreateCharacterModel(bool fromMenu)
 	{
 		Destroy(m_Character);
 		Destroy(m_Bike);
-		m_Character = CreateModel(CharacterBikeManager.GetCharacter(PlayerData.CharacterSelected, GameData.CurrentCharacterCostume), fromMenu);
-		m_Bike = CreateModel(CharacterBikeManager.GetBike(PlayerData.BikeSelected, GameData.CurrentBikeCostume), fromMenu);
+		m_Character = CreateModel(CharacterBikeManager.GetCharacter(PlayerData.CharacterSelected, GameData.CurrentCharacterCostume));
+		m_Bike = CreateModel(CharacterBikeManager.GetBike(PlayerData.BikeSelected, GameData.CurrentBikeCostume));
 	}
 
-	GameObject CreateModel(BMXCharacterAssetData asset, bool fromMenu)
+	GameObject CreateModel(BMXCharacterAssetData asset)
 	{
-		if (asset == null)
-		{
-			return null;
-		}
 		if (!asset.IsLoaded())
 		{
 			asset.Load();
 		}
 		GameObject model = (GameObject)Instantiate(asset.ObjectData);
 		model.transform.SetParent(transform, false);
-		if (model.animation != null)
-		{
-			model.animation.Play(fromMenu ? "Idle" : "Ride");
-		}
 		return model;
 	}
 

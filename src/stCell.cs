@@ -179,10 +179,6 @@ public class stCell
 	public void RemoveObstaclesIfNear()
 	{
 		stCell riderCell = GameData.PlayerCurrentCell;
-		if (riderCell == null)
-		{
-			return;
-		}
 		Vector3 rider = riderCell.PointAt(GameData.PlayerTimer);
 		for (int i = m_ObstacleList.Count - 1; i >= 0; i--)
 		{

@@ -34,14 +34,14 @@ public class tk2dUIToggleButton : MonoBehaviour
 {
 	public event Action<tk2dUIToggleButton> OnToggle;
 
-	public bool IsOn { get; private set; }
+	bool m_IsOn;
 
 	/// <summary>
 	/// Sets the state without raising OnToggle.
 	/// </summary>
 	public void SetOn(bool isOn)
 	{
-		IsOn = isOn;
+		m_IsOn = isOn;
 	}
 
 	/// <summary>
@@ -51,7 +51,7 @@ public class tk2dUIToggleButton : MonoBehaviour
 	{
 		if (!gameObject.activeInHierarchy)
 			return false;
-		IsOn = !IsOn;
+		m_IsOn = !m_IsOn;
 		if (OnToggle != null)
 			OnToggle(this);
 		return true;

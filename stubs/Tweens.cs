@@ -17,9 +17,14 @@ public abstract class UITweener : MonoBehaviour
 
 	float m_Elapsed;
 
-	protected static T Begin<T>(GameObject go, float duration) where T : UITweener
+	/// <summary>
+	/// The tween of type T on go, added when there is none, set on its way to the target that
+	/// setTarget gives it.
+	/// </summary>
+	protected static T Begin<T>(GameObject go, float duration, System.Action<T> setTarget) where T : UITweener
 	{
 		T tween = go.GetComponent<T>() ?? go.AddComponent<T>();
+		setTarget(tween);
 		tween.duration = duration;
 		tween.m_Elapsed = 0f;
 		tween.method = Method.Linear;
@@ -69,9 +74,7 @@ public class TweenScale : UITweener
 
 	public static TweenScale Begin(GameObject go, float duration, Vector3 scale)
 	{
-		TweenScale tween = go.GetComponent<TweenScale>() ?? go.AddComponent<TweenScale>();
-		tween.to = scale;
-		return Begin<TweenScale>(go, duration);
+		return Begin<TweenScale>(go, duration, tween => tween.to = scale);
 	}
 
 	protected override void OnBegin() { from = transform.localScale; }
@@ -84,9 +87,7 @@ public class TweenPosition : UITweener
 
 	public static TweenPosition Begin(GameObject go, float duration, Vector3 pos)
 	{
-		TweenPosition tween = go.GetComponent<TweenPosition>() ?? go.AddComponent<TweenPosition>();
-		tween.to = pos;
-		return Begin<TweenPosition>(go, duration);
+		return Begin<TweenPosition>(go, duration, tween => tween.to = pos);
 	}
 
 	protected override void OnBegin() { from = transform.localPosition; }
@@ -99,9 +100,7 @@ public class TweenRotation : UITweener
 
 	public static TweenRotation Begin(GameObject go, float duration, Quaternion rot)
 	{
-		TweenRotation tween = go.GetComponent<TweenRotation>() ?? go.AddComponent<TweenRotation>();
-		tween.to = rot;
-		return Begin<TweenRotation>(go, duration);
+		return Begin<TweenRotation>(go, duration, tween => tween.to = rot);
 	}
 
 	protected override void OnBegin() { from = transform.localRotation; }

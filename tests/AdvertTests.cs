@@ -84,7 +84,7 @@ public class AdvertTests : GameTest
 		new AVHouseAd { adURL = "http://store.example/app", slotId = "menu-2" }.AdvertPressed();
 		AVHouseAdInterface.OpenMoreGamesPage();
 
-		Assert.Contains("Market: open http://store.example/app (referral BMX Blast, slot menu-2)", Log);
+		Assert.Contains("Market: open http://store.example/app (referral " + AVAppConstants.appReferralName + ", slot menu-2)", Log);
 		Assert.Contains("Market: open more games", Log);
 	}
 

@@ -31,7 +31,7 @@ public class TrackTests : GameTest
 
 	static void AssertNear(Vector3 expected, Vector3 actual)
 	{
-		Assert.True(Vector3.Distance(expected, actual) < 0.001f, "expected " + expected + ", got " + actual);
+		Assert.True((expected - actual).magnitude < 0.001f, "expected " + expected + ", got " + actual);
 	}
 
 	static Mission MissionOf(MissionType type)

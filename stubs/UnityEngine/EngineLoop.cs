@@ -65,16 +65,6 @@ namespace UnityEngine
 		}
 
 		/// <summary>
-		/// Runs frames until the given seconds of game time have passed.
-		/// </summary>
-		public static void Run(float seconds)
-		{
-			int frames = (int)Math.Ceiling(seconds / FrameTime - 0.001f);
-			for (int i = 0; i < frames; i++)
-				Frame();
-		}
-
-		/// <summary>
 		/// Sends a message (OnApplicationPause, OnApplicationFocus...) to every active behaviour.
 		/// </summary>
 		public static void SendToAll(string methodName, object value)
@@ -235,14 +225,6 @@ namespace UnityEngine
 			Fill(component, go.transform, new HashSet<Type> { typeof(T) });
 			go.SetActive(true);
 			return component;
-		}
-
-		/// <summary>
-		/// Fills the empty public fields of an existing component, its object still inactive.
-		/// </summary>
-		public static void Fill(object target, Transform holder)
-		{
-			Fill(target, holder, new HashSet<Type> { target.GetType() });
 		}
 
 		static void Fill(object target, Transform holder, HashSet<Type> building)

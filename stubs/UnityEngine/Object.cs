@@ -165,16 +165,6 @@ namespace UnityEngine
 			EngineLoop.Step(r);
 		}
 
-		public void StopAllCoroutines()
-		{
-			m_Routines.Clear();
-		}
-
-		public void Invoke(string methodName, float time)
-		{
-			m_Timers.Add(new EngineLoop.Timer { Method = methodName, Due = Time.time + time, Repeat = -1 });
-		}
-
 		public void InvokeRepeating(string methodName, float time, float repeatRate)
 		{
 			m_Timers.Add(new EngineLoop.Timer { Method = methodName, Due = Time.time + time, Repeat = repeatRate });
@@ -183,16 +173,6 @@ namespace UnityEngine
 		public void CancelInvoke(string methodName)
 		{
 			m_Timers.RemoveAll(t => t.Method == methodName);
-		}
-
-		public void CancelInvoke()
-		{
-			m_Timers.Clear();
-		}
-
-		public bool IsInvoking(string methodName)
-		{
-			return m_Timers.Exists(t => t.Method == methodName);
 		}
 	}
 
@@ -206,7 +186,6 @@ namespace UnityEngine
 		internal bool m_IsAsset;
 
 		public int layer { get; set; }
-		public string tag { get; set; }
 
 		public GameObject() : this("New Game Object")
 		{
@@ -349,7 +328,6 @@ namespace UnityEngine
 			GameObject copy = new GameObject(name);
 			copy.m_ActiveSelf = false;
 			copy.layer = layer;
-			copy.tag = tag;
 			if (parent != null)
 				copy.transform.SetParent(parent, false);
 			copy.transform.localPosition = m_Transform.localPosition;

@@ -35,8 +35,7 @@ namespace UnityEngine
 
 	public enum KeyCode
 	{
-		None, A, B, C, D, E, F, G, H, I, J, K, L, M, N, O, P, Q, R, S, T, U, V, W, X, Y, Z,
-		Comma, Period, Space, Return, Escape, LeftShift, RightShift
+		P, Comma, Period, Escape, LeftShift, RightShift
 	}
 
 	public static class Input
@@ -95,13 +94,10 @@ namespace UnityEngine
 		public static int targetFrameRate { get; set; }
 
 		/// <summary>
-		/// The level asked for last; no other scene exists here, so loading only records it.
+		/// No other scene exists here, so loading a level only logs its name.
 		/// </summary>
-		public static string loadedLevelName { get; private set; } = "";
-
 		public static void LoadLevel(string name)
 		{
-			loadedLevelName = name;
 			Debug.Log("LoadLevel: " + name);
 		}
 
@@ -258,13 +254,6 @@ namespace UnityEngine
 				s_Loaded[typeof(T).Name + ":" + path] = asset;
 			return (T)asset;
 		}
-
-		public static void UnloadAsset(Object asset)
-		{
-			foreach (KeyValuePair<string, Object> kv in s_Loaded.ToArray())
-				if (ReferenceEquals(kv.Value, asset))
-					s_Loaded.Remove(kv.Key);
-		}
 	}
 
 	/// <summary>
@@ -320,16 +309,6 @@ namespace UnityEngine
 			Values[key] = value.ToString(CultureInfo.InvariantCulture);
 		}
 
-		public static float GetFloat(string key, float defaultValue = 0f)
-		{
-			return Values.TryGetValue(key, out string v) && float.TryParse(v, NumberStyles.Float, CultureInfo.InvariantCulture, out float f) ? f : defaultValue;
-		}
-
-		public static void SetFloat(string key, float value)
-		{
-			Values[key] = value.ToString("R", CultureInfo.InvariantCulture);
-		}
-
 		public static string GetString(string key, string defaultValue = "")
 		{
 			return Values.TryGetValue(key, out string v) ? v : defaultValue;
@@ -344,16 +323,6 @@ namespace UnityEngine
 		{
 			return Values.ContainsKey(key);
 		}
-
-		public static void DeleteKey(string key)
-		{
-			Values.Remove(key);
-		}
-
-		public static void DeleteAll()
-		{
-			Values.Clear();
-		}
 	}
 
 	public class AudioSource : Behaviour
@@ -361,7 +330,6 @@ namespace UnityEngine
 		public AudioClip clip;
 		public bool loop;
 		public bool mute;
-		public float volume = 1f;
 
 		public bool isPlaying { get; private set; }
 		public bool isPaused { get; private set; }
@@ -407,21 +375,13 @@ namespace UnityEngine
 
 		float m_EndTime = -1f;
 
-		public string clipPlaying { get; private set; }
-
 		public bool Play(string animation)
 		{
-			clipPlaying = animation;
 			m_EndTime = Time.time + ClipLength;
 			return true;
 		}
 
 		public bool isPlaying { get { return Time.time < m_EndTime; } }
-
-		public void Stop()
-		{
-			m_EndTime = -1f;
-		}
 	}
 
 	public sealed class WaitForSeconds
