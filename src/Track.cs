@@ -15,7 +15,8 @@ public enum enCellType
 
 public enum enCellDir { None, North, South, East, West }
 public enum enCellTheme { NewYork }
-public enum enCellSubTheme { Default, City, Park, Tutorial }
+// Default is the City: StartNewGame sets Default where ResetData sets City for the same rider.
+public enum enCellSubTheme { City, Default = City, Park, Tutorial }
 public enum PlayerState { Riding, Flying, DeathRocket }
 public enum PowerUpType { Magnet, ScoreMultiplier, DoubleJump, DailyTaskLetter, Random, MonthlyCollectable, MysteryBox }
 public enum AVCoinCurveJumpType { Normal }
@@ -185,13 +186,12 @@ public static class AGSegmentManager
 	}
 
 	/// <summary>
-	/// Appends the tiles of count random segments of the current sub-theme (Default uses City's). A
-	/// segment is not chosen twice in a row while its sub-theme has another one.
+	/// Appends the tiles of count random segments of the current sub-theme. A segment is not chosen
+	/// twice in a row while its sub-theme has another one.
 	/// </summary>
 	public static void AddSegments(int count)
 	{
-		enCellSubTheme subTheme = GameData.CurrentSubTheme == enCellSubTheme.Default ? enCellSubTheme.City : GameData.CurrentSubTheme;
-		List<AVSegment> choices = AVSegmentLoader.Segments.FindAll(s => s.SubTheme == subTheme);
+		List<AVSegment> choices = AVSegmentLoader.Segments.FindAll(s => s.SubTheme == GameData.CurrentSubTheme);
 		for (int i = 0; i < count && choices.Count > 0; i++)
 		{
 			List<AVSegment> fresh = choices.FindAll(s => s != s_LastSegment);

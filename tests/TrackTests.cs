@@ -333,16 +333,27 @@ public class TrackTests : GameTest
 	}
 
 	[Fact]
-	public void SegmentsComeFromTheCurrentSubTheme()
+	public void AReturningRiderRidesTheSegmentsOfTheCurrentSubThemeIntoTheParkAndBack()
 	{
 		PlayerData.CompletedTutorial = true;
 		csGranRun run = BuildScene();
 		Frames(1);
-		// Default takes City's segments, after the straight empty tile that opens a run.
+		// Default is the City: its segments, after the straight empty tile that opens a run.
 		Assert.Same(AVTile.StraightEmpty, run.m_cells[1].TileDefinition);
 		AssertStartsWithASegmentOf(enCellSubTheme.City, run);
 
+		// The first tunnel or park gate leads into the Park; the visit counts on coming back out.
+		Mission park = MissionOf(MissionType.VisitPark);
+		PlayerData.SetIntSecure("CurrentMissionA", Array.IndexOf(Mission.OneStarMissions, park));
 		run.StartNewGame();
+		run.m_GamePlayer.PlayerUpdateTimeMultiplier = 3;
+		RideUntil(() => GameData.CurrentSubTheme != enCellSubTheme.City);
+		Assert.Equal(enCellSubTheme.Park, GameData.CurrentSubTheme);
+		Assert.Contains(run.m_cells.Last(c => c.HasInitialized).CellType, new[] { enCellType.Tunnel_Start, enCellType.Park_Gate });
+		Assert.Equal(0f, park.Progress);
+		RideUntil(() => GameData.CurrentSubTheme == enCellSubTheme.City);
+		Assert.Equal(1f, park.Progress);
+
 		GameData.CurrentSubTheme = enCellSubTheme.Park;
 		run.DestroyAndCreate();
 		AssertStartsWithASegmentOf(enCellSubTheme.Park, run);
