@@ -43,11 +43,6 @@ namespace UnityEngine
 			return base.GetHashCode();
 		}
 
-		public override string ToString()
-		{
-			return name + " (" + GetType().Name + ")";
-		}
-
 		public static Object Instantiate(Object original)
 		{
 			if (original is GameObject go)
@@ -112,11 +107,6 @@ namespace UnityEngine
 		public T[] GetComponentsInChildren<T>() where T : class
 		{
 			return m_GameObject.GetComponentsInChildren<T>();
-		}
-
-		public void SendMessage(string methodName, object value = null)
-		{
-			m_GameObject.SendMessage(methodName, value);
 		}
 	}
 
