@@ -2,6 +2,7 @@
 // the scripts. This does the engine's part: it builds the scene, runs frames and turns typed
 // commands into taps, keys and menu changes, one command a line.
 using System;
+using System.Collections;
 using System.Collections.Generic;
 using System.Reflection;
 using UnityEngine;
@@ -11,11 +12,14 @@ public static class Program
 	const string Usage = "commands: frames N | tap PATH | open MENU | play | key KEY[+KEY] | ok | look | quit";
 
 	static readonly List<GameObject> s_Roots = new List<GameObject>();
+	static tk2dTextMesh s_FpsLabel;
 
 	public static void Main()
 	{
 		BuildScene();
 		EngineLoop.Frame();
+		// The device sends focus as the app opens and pause as it goes to the background.
+		EngineLoop.SendToAll("OnApplicationFocus", true);
 		Console.WriteLine(Usage);
 		string line;
 		while ((line = Console.ReadLine()) != null)
@@ -32,6 +36,7 @@ public static class Program
 			if (!Run(words[0], arg))
 				Console.WriteLine(Usage);
 		}
+		EngineLoop.SendToAll("OnApplicationPause", true);
 		PlayerPrefs.Save();
 		Console.WriteLine("Saved to " + Application.persistentDataPath);
 	}
@@ -49,14 +54,27 @@ public static class Program
 		foreach (FieldInfo f in typeof(NMenuManager).GetFields())
 			if (f.GetValue(menus) is IMenu menu)
 				menu.gameObject.name = "Menu" + f.Name.Substring(2);
+		// The buttons that a holder hides sit inside that holder, as the scene file nests them.
+		MenuFreeCoinGem free = menus.m_FreeCoinGem;
+		Nest(free.FacebookHolder, free.LikeFacebook);
+		Nest(free.TwitterHolder, free.LikeTwitter);
+		MenuCharacterSelect select = menus.m_CharacterSelect;
+		Nest(select.BikeScroll, select.BikeBoy, select.BikeGirl, select.BikeTrendy, select.BikeEric, select.BikeDarevil, select.BikeCheetah, select.BikeNinja, select.BikeRobot);
+		Nest(select.CharacterScroll, select.Boy, select.Girl, select.Ninja, select.Trendy, select.Eric, select.Cheetah, select.Daredevil, select.Robot);
 		s_Roots.Add(Scene.Build<csGranRun>().gameObject);
 
 		GameObject fps = new GameObject("FPSCounter");
 		fps.SetActive(false);
-		fps.AddComponent<tk2dTextMesh>();
+		s_FpsLabel = fps.AddComponent<tk2dTextMesh>();
 		fps.AddComponent<FPSCounter>();
 		fps.SetActive(true);
 		s_Roots.Add(fps);
+	}
+
+	static void Nest(GameObject holder, params Component[] items)
+	{
+		foreach (Component item in items)
+			item.transform.SetParent(holder.transform, false);
 	}
 
 	static bool Run(string command, string arg)
@@ -74,7 +92,7 @@ public static class Program
 				return true;
 			case "tap":
 				GameObject target = Find(arg);
-				if (target == null)
+				if (target == null || !target.activeInHierarchy)
 					Console.WriteLine("nothing on screen at " + arg);
 				else if (!Tap(target))
 					Console.WriteLine(arg + " is not a button on screen");
@@ -126,26 +144,32 @@ public static class Program
 	}
 
 	/// <summary>
-	/// An object by its path: the first name anywhere in the scene, the rest below it.
+	/// An object by its path: each name is found anywhere below the one before it, the first
+	/// anywhere in the scene.
 	/// </summary>
 	static GameObject Find(string path)
 	{
-		string[] parts = path.Split('/', 2);
-		Queue<Transform> open = new Queue<Transform>();
-		foreach (GameObject root in s_Roots)
-			open.Enqueue(root.transform);
-		while (open.Count > 0)
+		IEnumerable below = s_Roots.ConvertAll(root => root.transform);
+		Transform found = null;
+		foreach (string name in path.Split('/'))
 		{
-			Transform t = open.Dequeue();
-			if (t.gameObject.name == parts[0])
+			Queue<Transform> open = new Queue<Transform>();
+			foreach (Transform t in below)
+				open.Enqueue(t);
+			found = null;
+			while (found == null && open.Count > 0)
 			{
-				Transform found = parts.Length == 1 ? t : t.Find(parts[1]);
-				return found == null ? null : found.gameObject;
+				Transform t = open.Dequeue();
+				if (t.gameObject.name == name)
+					found = t;
+				foreach (Transform child in t)
+					open.Enqueue(child);
 			}
-			foreach (Transform child in t)
-				open.Enqueue(child);
+			if (found == null)
+				return null;
+			below = found;
 		}
-		return null;
+		return found.gameObject;
 	}
 
 	static void Look()
@@ -155,6 +179,7 @@ public static class Program
 			Console.WriteLine("no menu open");
 		else
 			Print(top.transform, top.gameObject.name);
+		Console.WriteLine("FPSCounter: " + s_FpsLabel.text);
 		Console.WriteLine("Wallet: " + GameData.CoinsToSpend + " coins, " + GameData.GemsToSpend + " gems, " + GameData.HelmetQuantity + " helmets");
 		if (AVMsgBox.IsShowingDialog())
 			Console.WriteLine("A dialog is showing: ok answers it");

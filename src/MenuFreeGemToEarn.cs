@@ -114,6 +114,8 @@ public class MenuFreeGemToEarn : IMenu
         if (m_CurrentTimerValue == 0)
         {
             Timer.text = "FREE!";
+            CancelInvoke("UpdateTimer");
+            m_IsTimerActive = false;
         }
         else
         {

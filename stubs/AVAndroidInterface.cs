@@ -3,6 +3,7 @@
 // callbacks reach the game through GameObject.Find(...).SendMessage, as on the device.
 using System;
 using System.Collections.Generic;
+using System.Globalization;
 using UnityEngine;
 
 public static class AVAndroidInterface
@@ -136,6 +137,7 @@ public static class AVAndroidInterface
 		{
 			Pending.RemoveAll(n => n.Id == id);
 			Pending.Add(new Scheduled { Id = id, Time = unixTimeSeconds, Title = title, Text = contents });
+			Debug.Log("Notification " + id + " at " + DateTimeOffset.FromUnixTimeSeconds(unixTimeSeconds).LocalDateTime.ToString("ddd yyyy-MM-dd HH:mm:ss", CultureInfo.InvariantCulture) + ": " + title + " - " + contents);
 		}
 	}
 }

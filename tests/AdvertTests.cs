@@ -1,4 +1,5 @@
 using System.Collections.Generic;
+using System.Threading;
 using UnityEngine;
 using Xunit;
 
@@ -96,12 +97,18 @@ public class AdvertTests : GameTest
 		GameObject label = new GameObject("FPS");
 		label.SetActive(false);
 		tk2dTextMesh text = label.AddComponent<tk2dTextMesh>();
-		label.AddComponent<FPSCounter>();
+		FPSCounter counter = label.AddComponent<FPSCounter>();
 		label.SetActive(true);
 
-		Frames(31);
+		// Frames that really take 50 ms each: the rate is measured, not the 60 of the game step.
+		for (int i = 0; i < 31; i++)
+		{
+			Thread.Sleep(50);
+			Frames(1);
+		}
 
-		Assert.Equal("FPS: 60", text.text);
+		Assert.Equal("FPS: " + counter.FramesPerSec, text.text);
+		Assert.InRange(counter.FramesPerSec, 1, 59);
 		Assert.Equal(new Vector3(-6.4f, -3.6f, 0), label.transform.position);
 	}
 

@@ -1,3 +1,4 @@
+using System;
 using System.Text.RegularExpressions;
 using UnityEngine;
 using Xunit;
@@ -196,6 +197,16 @@ public class MenuTests : GameTest
 		Assert.Equal(roll, PlayerData.Gems);
 		GameData.UpdateFreeGemReward();
 		Assert.True(GameData.FreeGemRewardTimer > 0);
+
+		// The roll comes due while the countdown still runs: shown again after the shop, the
+		// screen stops the countdown and the roll pays.
+		GameData.SetLastFreeGemReward(DateTime.Now.AddDays(-1));
+		m_Menus.PushMenu(m_Menus.m_Shop);
+		PressBack();
+		Frames(60);
+		Assert.Equal("FREE!", screen.Timer.text);
+		screen.ButtonGetFreeGems.Tap();
+		Assert.Equal(roll + GameData.FreeGemRewardRoll, GameData.GemsToSpend);
 
 		PressBack();
 		Frames(16);

@@ -3,6 +3,7 @@
 // Java bridge. The device itself is not here: Java calls are logged.
 using System;
 using System.Collections.Generic;
+using System.Diagnostics;
 using System.Globalization;
 using System.IO;
 using System.Linq;
@@ -14,13 +15,20 @@ namespace UnityEngine
 		public static float deltaTime { get; private set; }
 		public static float time { get; private set; }
 		public static int frameCount { get; private set; }
-		public static float realtimeSinceStartup { get; private set; }
+		static readonly Stopwatch s_Clock = Stopwatch.StartNew();
+
+		/// <summary>
+		/// Real time, as in Unity: what the frames really take, not the fixed game step.
+		/// </summary>
+		public static float realtimeSinceStartup
+		{
+			get { return (float)s_Clock.Elapsed.TotalSeconds; }
+		}
 
 		internal static void Advance(float dt)
 		{
 			deltaTime = dt;
 			time += dt;
-			realtimeSinceStartup += dt;
 			frameCount++;
 		}
 
@@ -28,7 +36,7 @@ namespace UnityEngine
 		{
 			deltaTime = 0;
 			time = 0;
-			realtimeSinceStartup = 0;
+			s_Clock.Restart();
 			frameCount = 0;
 		}
 	}
