@@ -17,10 +17,16 @@ public abstract class AVAdColonyManager : MonoBehaviour
 		{  
 			if (m_Instance == null)
 			{
-                // This getter has no platform switch, so the Android subclass is always created.
+                // The editor gets its own subclass and a platform other than Android gets none.
                 // OnStart runs before naming, and DontDestroyOnLoad keeps the object across scene
                 // loads.
+#if UNITY_EDITOR
+				m_Instance = new GameObject().AddComponent<AVAdColonyManagerEditor>();
+#elif (!UNITY_ANDROID)
+				return null;
+#else
                 m_Instance = new GameObject().AddComponent<AVAdColonyManagerAndroid>();
+#endif
                 m_Instance.OnStart();
                 m_Instance.name = "AVAdColonyManager";
                 DontDestroyOnLoad(m_Instance.gameObject);

@@ -19,6 +19,8 @@ public abstract class AVAdMobManager : MonoBehaviour
 				m_Instance = new GameObject().AddComponent<AVAdMobManagerAndroid>();
 #elif UNITY_IPHONE
                 m_Instance = new GameObject().AddComponent<AVAdMobManagerIOS>();
+#else
+				m_Instance = new GameObject().AddComponent<AVAdMobManagerMac>();
 #endif
 				m_Instance.OnStart();
 				m_Instance.name = "AVAdMobManager";

@@ -476,6 +476,7 @@ public class MenuCharacterSelect : IMenu
 		{
             CharacterBikeManager.ClearCharacters();
 			prevCharSelected = id;
+			ScaleUpSelectedChar();
 			prevCharacterCostumeSelected = costume;
 		}
         else if (id == prevCharSelected && costume == prevCharacterCostumeSelected)
@@ -610,6 +611,7 @@ public class MenuCharacterSelect : IMenu
 		{
             CharacterBikeManager.ClearBikes();
 			prevBikeSelected = id;
+			ScaleUpSelectedBike();
 			prevBikeCostumeSelected = costume;
 		}
         else if (id == prevBikeSelected && costume == prevBikeCostumeSelected)

@@ -47,6 +47,11 @@ public class MenuFreeCoinGem : IMenu
         AVUnityAdsManager.Instance.OnVideoWatched += VideoShown;
 	}
 
+    private void OnDestroy()
+    {
+        AVUnityAdsManager.Instance.OnVideoWatched -= VideoShown;
+    }
+
 	public override void Show ()
 	{
 		base.Show();

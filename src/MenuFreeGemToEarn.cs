@@ -42,7 +42,8 @@ public class MenuFreeGemToEarn : IMenu
 
 	private void Start ()
 	{
-        // Subscribes in Start and never unsubscribes, so each instance keeps getting video events.
+        // Subscribes in Start and unsubscribes in OnDestroy, so only live instances get video
+        // events.
         AVUnityAdsManager.Instance.OnVideoWatched += VideoShown;
 
         ButtonGetFreeGems.OnClick += delegate()
@@ -79,12 +80,20 @@ public class MenuFreeGemToEarn : IMenu
 
         UpdateFreeGemButton();
 
-        // Range(0, 100) under 40 shows the lucky holder about 40% of the time; it is never hidden
-        // here.
+        // Range(0, 100) under 40 shows the lucky holder about 40% of the time; else it is hidden.
         if (UnityEngine.Random.Range(0, 100) < 40)
         {
             LuckyHolder.SetActive(true);
         }
+        else
+        {
+            LuckyHolder.SetActive(false);
+        }
+    }
+
+    private void OnDestroy()
+    {
+        AVUnityAdsManager.Instance.OnVideoWatched -= VideoShown;
     }
 
     private void VideoShown(string watched)

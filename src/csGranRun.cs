@@ -1172,18 +1172,18 @@ public class csGranRun : MonoBehaviour
         // Saturday at 12:05 local time plus the four weekly repeats use ids 0 to 4. Sunday at the
         // same time uses ids 5 to 9.
         DateTime saturdayDate = AVUtility.GetNextOccurringDay(DateTime.Now, DayOfWeek.Saturday, TimeSpan.FromHours(12)+TimeSpan.FromMinutes(5));
-        SetUpNotif("Bike Blast", notifs[UnityEngine.Random.Range(0, notifs.Length - 1)], (int)SecondsFromNow(saturdayDate), 0);
-        SetUpNotif("Bike Blast", notifs[UnityEngine.Random.Range(0, notifs.Length - 1)], (int)SecondsFromNow(saturdayDate + TimeSpan.FromDays(7)), 1);
-        SetUpNotif("Bike Blast", notifs[UnityEngine.Random.Range(0, notifs.Length - 1)], (int)SecondsFromNow(saturdayDate + TimeSpan.FromDays(14)), 2);
-        SetUpNotif("Bike Blast", notifs[UnityEngine.Random.Range(0, notifs.Length - 1)], (int)SecondsFromNow(saturdayDate + TimeSpan.FromDays(21)), 3);
-        SetUpNotif("Bike Blast", notifs[UnityEngine.Random.Range(0, notifs.Length - 1)], (int)SecondsFromNow(saturdayDate + TimeSpan.FromDays(28)), 4);
+        SetUpNotif("Bike Blast", notifs[UnityEngine.Random.Range(0, notifs.Length)], (int)SecondsFromNow(saturdayDate), 0);
+        SetUpNotif("Bike Blast", notifs[UnityEngine.Random.Range(0, notifs.Length)], (int)SecondsFromNow(saturdayDate + TimeSpan.FromDays(7)), 1);
+        SetUpNotif("Bike Blast", notifs[UnityEngine.Random.Range(0, notifs.Length)], (int)SecondsFromNow(saturdayDate + TimeSpan.FromDays(14)), 2);
+        SetUpNotif("Bike Blast", notifs[UnityEngine.Random.Range(0, notifs.Length)], (int)SecondsFromNow(saturdayDate + TimeSpan.FromDays(21)), 3);
+        SetUpNotif("Bike Blast", notifs[UnityEngine.Random.Range(0, notifs.Length)], (int)SecondsFromNow(saturdayDate + TimeSpan.FromDays(28)), 4);
 
         DateTime sundayDate = AVUtility.GetNextOccurringDay(DateTime.Now, DayOfWeek.Sunday, TimeSpan.FromHours(12) + TimeSpan.FromMinutes(5));
-        SetUpNotif("Bike Blast", notifs[UnityEngine.Random.Range(0, notifs.Length - 1)], (int)SecondsFromNow(sundayDate), 5);
-        SetUpNotif("Bike Blast", notifs[UnityEngine.Random.Range(0, notifs.Length - 1)], (int)SecondsFromNow(sundayDate + TimeSpan.FromDays(7)), 6);
-        SetUpNotif("Bike Blast", notifs[UnityEngine.Random.Range(0, notifs.Length - 1)], (int)SecondsFromNow(sundayDate + TimeSpan.FromDays(14)), 7);
-        SetUpNotif("Bike Blast", notifs[UnityEngine.Random.Range(0, notifs.Length - 1)], (int)SecondsFromNow(sundayDate + TimeSpan.FromDays(21)), 8);
-        SetUpNotif("Bike Blast", notifs[UnityEngine.Random.Range(0, notifs.Length - 1)], (int)SecondsFromNow(sundayDate + TimeSpan.FromDays(28)), 9);
+        SetUpNotif("Bike Blast", notifs[UnityEngine.Random.Range(0, notifs.Length)], (int)SecondsFromNow(sundayDate), 5);
+        SetUpNotif("Bike Blast", notifs[UnityEngine.Random.Range(0, notifs.Length)], (int)SecondsFromNow(sundayDate + TimeSpan.FromDays(7)), 6);
+        SetUpNotif("Bike Blast", notifs[UnityEngine.Random.Range(0, notifs.Length)], (int)SecondsFromNow(sundayDate + TimeSpan.FromDays(14)), 7);
+        SetUpNotif("Bike Blast", notifs[UnityEngine.Random.Range(0, notifs.Length)], (int)SecondsFromNow(sundayDate + TimeSpan.FromDays(21)), 8);
+        SetUpNotif("Bike Blast", notifs[UnityEngine.Random.Range(0, notifs.Length)], (int)SecondsFromNow(sundayDate + TimeSpan.FromDays(28)), 9);
     }
 
     void SchedulePeriodicNotifications()
@@ -1197,15 +1197,14 @@ public class csGranRun : MonoBehaviour
 
         for (int i = 0; i < 10; i++)
         {
-            periodicNotificationTime += TimeSpan.FromDays(i);
             // The periodic notifications use ids 20 to 29, apart from the weekend ids 0 to 9.
-            ScheduleGenericNotificationWithTime(periodicNotificationTime, 20 + i);
+            ScheduleGenericNotificationWithTime(periodicNotificationTime + TimeSpan.FromDays(i), 20 + i);
         }
     }
 
     void ScheduleGenericNotificationWithTime(DateTime time, int id)
     {
-        SetUpNotif("Bike Blast", notifs[UnityEngine.Random.Range(0, notifs.Length - 1)], (int)SecondsFromNow(time), id);
+        SetUpNotif("Bike Blast", notifs[UnityEngine.Random.Range(0, notifs.Length)], (int)SecondsFromNow(time), id);
     }
 
     long SecondsFromNow(DateTime finalTime)

@@ -205,9 +205,11 @@ public class TrackTests : GameTest
 		Assert.Equal(Enumerable.Range(0, 10).Concat(Enumerable.Range(20, 10)), pending.Select(n => n.Id).OrderBy(id => id));
 		int now = (int)csGranRun.GetTime();
 		Assert.All(pending, n => Assert.True(n.Time > now));
-		Func<int, DayOfWeek> day = id => DateTimeOffset.FromUnixTimeSeconds(pending.Single(n => n.Id == id).Time).LocalDateTime.DayOfWeek;
-		Assert.All(Enumerable.Range(0, 5), id => Assert.Equal(DayOfWeek.Saturday, day(id)));
-		Assert.All(Enumerable.Range(5, 5), id => Assert.Equal(DayOfWeek.Sunday, day(id)));
+		Func<int, DateTime> at = id => DateTimeOffset.FromUnixTimeSeconds(pending.Single(n => n.Id == id).Time).LocalDateTime;
+		Assert.All(Enumerable.Range(0, 5), id => Assert.Equal(DayOfWeek.Saturday, at(id).DayOfWeek));
+		Assert.All(Enumerable.Range(5, 5), id => Assert.Equal(DayOfWeek.Sunday, at(id).DayOfWeek));
+		// The periodic ones come a day apart.
+		Assert.All(Enumerable.Range(21, 9), id => Assert.Equal(at(id - 1).Date.AddDays(1), at(id).Date));
 	}
 
 	[Fact]
