@@ -244,12 +244,10 @@ public class csGranRun : MonoBehaviour
     {
         if (Physics.CheckSphere(pos, 0.001f))
         {
-            Transform t = null;
             for (int i = 0; i < m_cells.Count; i++)
             {
-                Transform thisT = m_cells[i].CheckIfCollideWithAnObstacle(pos);
-                t = thisT;
-                if (thisT && t != null)
+                Transform t = m_cells[i].CheckIfCollideWithAnObstacle(pos);
+                if (t != null)
                 {
                     return t;
                 }
@@ -546,10 +544,8 @@ public class csGranRun : MonoBehaviour
             return false;
         }
         
-        stCell tempPrevious = previous;
-
-        Vector3 newCellPosition = tempPrevious.CellPosition;
-        switch (tempPrevious.CellDirection)
+        Vector3 newCellPosition = previous.CellPosition;
+        switch (previous.CellDirection)
         {
             case enCellDir.North:
                 // Cells are placed 39.99 units apart. Three North cells after a start at z = 0 end
@@ -601,29 +597,29 @@ public class csGranRun : MonoBehaviour
         stCell newCell = new stCell(newCellPosition, enCellDir.North /*To start off with*/, nextTileDefinition.Type, previous);
         newCell.TileDefinition = nextTileDefinition;
         newCell.CellTheme = GameData.CurrentTheme;
-        newCell.CellDirection = tempPrevious.CellDirection;
-        newCell.Previous = tempPrevious;
+        newCell.CellDirection = previous.CellDirection;
+        newCell.Previous = previous;
 
         // Links both ways along the travel direction: the previous cell points forward to the new
         // one, and the new one points back.
-        if (tempPrevious.CellDirection == enCellDir.North)
+        if (previous.CellDirection == enCellDir.North)
         {
-            tempPrevious.NeighbourN = newCell;
+            previous.NeighbourN = newCell;
             newCell.NeighbourS = previous;
         }
-        if (tempPrevious.CellDirection == enCellDir.South)
+        if (previous.CellDirection == enCellDir.South)
         {
-            tempPrevious.NeighbourS = newCell;
+            previous.NeighbourS = newCell;
             newCell.NeighbourN = previous;
         }
-        if (tempPrevious.CellDirection == enCellDir.East)
+        if (previous.CellDirection == enCellDir.East)
         {
-            tempPrevious.NeighbourE = newCell;
+            previous.NeighbourE = newCell;
             newCell.NeighbourW = previous;
         }
-        if (tempPrevious.CellDirection == enCellDir.West)
+        if (previous.CellDirection == enCellDir.West)
         {
-            tempPrevious.NeighbourW = newCell;
+            previous.NeighbourW = newCell;
             newCell.NeighbourE = previous;
         }
         
