@@ -62,7 +62,7 @@ public class MenuFreeCoinGem : IMenu
 		FacebookRewardBack.text = FacebookRewardFront.text;
 	    TwitterRewardFront.text = "Get " + 750;
 	    TwitterRewardBack.text = TwitterRewardFront.text;
-        VideoAdRewardFront.text = "Get " + 100;
+        VideoAdRewardFront.text = "Get " + GameData.FreeVideoReward;
 	    VideoAdRewardBack.text = VideoAdRewardFront.text;
 
         // A like reward is taken once; its holder stays hidden while the saved flag is 1.
@@ -195,12 +195,12 @@ public class MenuFreeCoinGem : IMenu
             // The message is skipped if a dialog is already open, but the coins are still paid.
             if (!AVMsgBox.IsShowingDialog())
             {
-                AVMsgBox.Show("Reward ", "You earned " + 100 + " coins!", AVMsgBoxType.OK, delegate (AVMsgBoxResponse response)
+                AVMsgBox.Show("Reward ", "You earned " + GameData.FreeVideoReward + " coins!", AVMsgBoxType.OK, delegate (AVMsgBoxResponse response)
                 {
                 });
             }
 
-            GameData.CoinsToSpend += 100;
+            GameData.CoinsToSpend += GameData.FreeVideoReward;
 
             PlayerData.Coins = GameData.CoinsToSpend;
 

@@ -550,16 +550,16 @@ public class csGranRun : MonoBehaviour
             case enCellDir.North:
                 // Cells are placed 39.99 units apart. Three North cells after a start at z = 0 end
                 // up at z = 39.99, 79.98 and 119.97.
-                newCellPosition.z += (40 - 0.01f); //Minus 0.01f cause GC hates you 0.01 is the precision that the editor uses (2 decimal places)
+                newCellPosition.z += stCell.CellLength;
                 break;
             case enCellDir.South:
-                newCellPosition.z -= (40 - 0.01f);
+                newCellPosition.z -= stCell.CellLength;
                 break;
             case enCellDir.East:
-                newCellPosition.x += (40 - 0.01f);
+                newCellPosition.x += stCell.CellLength;
                 break;
             case enCellDir.West:
-                newCellPosition.x -= (40 - 0.01f);
+                newCellPosition.x -= stCell.CellLength;
                 break;
         }
 

@@ -7,7 +7,7 @@ using UnityEngine;
 /// </summary>
 public class stCell
 {
-	public const float CellLength = 40 - 0.01f;
+	public const float CellLength = 40 - 0.01f; //Minus 0.01f cause GC hates you 0.01 is the precision that the editor uses (2 decimal places)
 
 	public Vector3 CellPosition;
 	public enCellType CellType;
