@@ -38,7 +38,7 @@ public abstract class AVHeyZapManager : MonoBehaviour
     protected string m_lastZone = null;
 
     public abstract void OnStart();
-    public abstract void ShowVideo(string zoneIndex);
+    public abstract void ShowVideo(string videoZone);
     public abstract bool VideoAvailable();
 
     /** Video callbacks from Native Code */

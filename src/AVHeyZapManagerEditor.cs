@@ -13,18 +13,18 @@ public class AVHeyZapManagerEditor: AVHeyZapManager
     {        
     }   
 	
-	public override void ShowVideo(string zoneIndex)
+	public override void ShowVideo(string videoZone)
 	{
-        m_lastZone = zoneIndex;
+        m_lastZone = videoZone;
         // Simulates a finished ad. OnVideoWatched fires at the end of the frame, so handlers
         // attached right after this call still run.
-        StartCoroutine(VideoCompleted(zoneIndex));
+        StartCoroutine(VideoCompleted(videoZone));
 	}
 
-    IEnumerator VideoCompleted(string zoneIndex)
+    IEnumerator VideoCompleted(string videoZone)
     {
         yield return new WaitForEndOfFrame();
-        VideoComplete(zoneIndex);
+        VideoComplete(videoZone);
     }
 
     public override bool VideoAvailable()

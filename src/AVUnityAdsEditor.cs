@@ -13,21 +13,21 @@ public class AVUnityAdsEditor: AVUnityAdsManager
     {        
     }   
 	
-	public override void ShowVideo(string zoneIndex)
+	public override void ShowVideo(string videoZone)
 	{
-        m_lastZone = zoneIndex;
+        m_lastZone = videoZone;
         // Reports the video as watched at the end of the frame, with no real ad shown. Handlers
         // attached after this call still receive it.
-        StartCoroutine(VideoCompleted(zoneIndex));
+        StartCoroutine(VideoCompleted(videoZone));
 	}
 
-    IEnumerator VideoCompleted(string zoneIndex)
+    IEnumerator VideoCompleted(string videoZone)
     {
         yield return new WaitForEndOfFrame();
-        VideoComplete(zoneIndex);
+        VideoComplete(videoZone);
     }
 
-    public override bool VideoAvailable(string zoneIndex)
+    public override bool VideoAvailable(string videoZone)
     {
         return true;
     }	    

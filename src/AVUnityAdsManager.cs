@@ -38,8 +38,8 @@ public abstract class AVUnityAdsManager : MonoBehaviour
     protected string m_lastZone = null;
 
     public abstract void OnStart();
-    public abstract void ShowVideo(string zoneIndex);
-    public abstract bool VideoAvailable(string zoneIndex);
+    public abstract void ShowVideo(string videoZone);
+    public abstract bool VideoAvailable(string videoZone);
 
     /** Video callbacks from Native Code */
     public void VideoComplete(string param)

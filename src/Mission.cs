@@ -683,7 +683,7 @@ public class Mission
 				
 				// Keeps the finished mission's index, because currentMission is a ref and is
 				// overwritten with the new pick below.
-				int preQualifiedMissions = currentMission;
+				int finishedMission = currentMission;
 
 				List<int> possibleMissions = new List<int>();
 				List<int> possibleLoopMissions = new List<int>();
@@ -761,11 +761,11 @@ public class Mission
 				// With tiers left, the finished mission moves to its next row. On the last row a
 				// loopable mission stays on that row and is reset to be earned again; a
 				// non-loopable one stays complete, which keeps it out of every future pick.
-				if (OneStarMissions[preQualifiedMissions].timesCompleted < OneStarMissions[preQualifiedMissions].goalsAndStars.GetLength(0) - 1)
+				if (OneStarMissions[finishedMission].timesCompleted < OneStarMissions[finishedMission].goalsAndStars.GetLength(0) - 1)
 				{
-					OneStarMissions[preQualifiedMissions].IsComplete = false;
-					OneStarMissions[preQualifiedMissions].Progress = 0;
-					OneStarMissions[preQualifiedMissions].TimesCompleted += 1;
+					OneStarMissions[finishedMission].IsComplete = false;
+					OneStarMissions[finishedMission].Progress = 0;
+					OneStarMissions[finishedMission].TimesCompleted += 1;
 
 					// CompleteMission achievement progress is added only in the two branches that
 					// reopen the mission.
@@ -773,10 +773,10 @@ public class Mission
 				}
 				else
 				{
-					if (OneStarMissions[preQualifiedMissions].Loopable)
+					if (OneStarMissions[finishedMission].Loopable)
 					{
-						OneStarMissions[preQualifiedMissions].IsComplete = false;
-						OneStarMissions[preQualifiedMissions].Progress = 0;
+						OneStarMissions[finishedMission].IsComplete = false;
+						OneStarMissions[finishedMission].Progress = 0;
 						Achievements.AddProgressToAchievements(AchievementType.CompleteMission, 1);
 
 					}

@@ -1141,12 +1141,12 @@ public class csGranRun : MonoBehaviour
     }
 
     //Time is relative to now, in seconds
-    void SetUpNotif(string title,string contents, int time, int andoffset)
+    void SetUpNotif(string title,string contents, int time, int id)
     {
         // Turns the relative delay into an absolute Unix time in seconds. For example, a delay of
         // 3600 at Unix time 1,000,000 becomes 1,003,600.
         time += (int)GetTime();
-        AVAndroidInterface.Notification.StartNotification(time, title, contents, andoffset);
+        AVAndroidInterface.Notification.StartNotification(time, title, contents, id);
     }
 
     public static double GetTime()
